@@ -38,6 +38,7 @@ public class level_complete : MonoBehaviour {
 				
 				// Quit works whatever the menu state.
 				if (hit.transform.gameObject.name == "quit_btn"){
+					Time.timeScale = 1;
 					Application.LoadLevel(0);	
 				}
 				

@@ -44,7 +44,7 @@ public class Rules : Game {
 		play("click 500 100", "wait 0.1");
 		Assert.Equal(2, count_printed("load levels"));
 		play("click 100 100", "wait 0.1");
-		Assert.Equal("menu", Application.loadedLevelName);
+		Assert.Equal(("menu", 1f), (Application.loadedLevelName, Time.timeScale));
 	}
 
 	[Fact]
