@@ -60,7 +60,7 @@ public class Examine_UI : MonoBehaviour {
             {
                 hit.transform.renderer.material.color = Color.red;
                 // Each call that hits an enemy starts another completion coroutine.
-                StartCoroutine(MyMethod());
+                StartCoroutine(complete_level());
             }
 
             if (hit.transform.tag == "Friend")
@@ -74,7 +74,7 @@ public class Examine_UI : MonoBehaviour {
         }
     }
 
-    IEnumerator MyMethod()
+    IEnumerator complete_level()
     {
         // This is scaled time, so the level completes 2 seconds after the enemy is spotted.
         yield return new WaitForSeconds(2f);
