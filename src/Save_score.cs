@@ -207,7 +207,7 @@ public class Save_score : MonoBehaviour {
 		try 
 			{   Application.OpenURL ("market://search?q=pub:JalbeRex");    }
 			
-			catch (System.Exception exp) {
+			catch (System.Exception) {
 				
 			    Application.OpenURL ("https://play.google.com/store/apps/developer?id=JalbeRex");   
 			}
@@ -219,7 +219,6 @@ public class Save_score : MonoBehaviour {
 		if (!mute){
 			mute = true;
 			audio.mute = true;
-			;
 		}else{
 			mute = false;
 			audio.mute = false;
